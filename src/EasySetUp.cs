@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Turns compact text lines into Quote components at Start, one Quote for each quoted value.
+/// Turns compact text lines into Quote components at Start, one Quote for each line.
 /// </summary>
 public class EasySetUp : MonoBehaviour
 {
@@ -51,8 +51,8 @@ public class EasySetUp : MonoBehaviour
 
     /// <summary>
     /// Format: key='value' pairs. A space outside quotes separates pairs. Each closing quote
-    /// applies its key and creates a Quote right away, so the pairs within one line each become
-    /// their own Quote.
+    /// applies its key, and the Quote is created once the whole line is read, so one line with all
+    /// of its pairs becomes one Quote.
     /// </summary>
     void compileLine(string code)
     {
@@ -86,7 +86,6 @@ public class EasySetUp : MonoBehaviour
                     {
                         readingNow = false;
                         ParseForCode(currentCode, quote);
-                        CreateQuote();
                         currentCode = "";
                         quote = "";
 
@@ -99,12 +98,12 @@ public class EasySetUp : MonoBehaviour
             }
         }
 
-
+        CreateQuote();
     }
 
     /// <summary>
     /// Fields collected so far go into a new Quote, then reset to their defaults, so nothing
-    /// carries over to the next pair.
+    /// carries over to the next line.
     /// </summary>
     void CreateQuote()
     {
@@ -112,11 +111,11 @@ public class EasySetUp : MonoBehaviour
         a.width = sizeX;
         a.height = sizeY;
         a.dialogue = diag;
-        // anim and rig are indexed at 0, so those lists must already have an element; rig must
-        // also be set, or GetComponent throws.
-        a.anim[0] = animName;
+        // A new Quote has no anim or rig lists, so each gets a list of one; rig must be set, or
+        // GetComponent throws.
+        a.anim = new List<string>() { animName };
         a.target = rig;
-        a.rig[0] = rig.GetComponent<Animator>();
+        a.rig = new List<Animator>() { rig.GetComponent<Animator>() };
         a.number = iteration;
 
         if (setShift)

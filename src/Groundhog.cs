@@ -66,11 +66,12 @@ public class Groundhog : MonoBehaviour
     }
 
     /// <summary>
-    /// A fresh copy of basicDat drops all timers and round counters, but sp, cr, mh, player and
-    /// scriptList become null; checkNull restores the first three and scriptList is left null.
+    /// Starting MeliBanjo again gives it a fresh copy of basicDat, which drops all timers and round
+    /// counters, with its references, platform slots, centre and dash distance set up as at the
+    /// fight's start.
     /// </summary>
     void ResetBanjoVariables() {
-        mb.d = Instantiate(mb.basicDat);
+        mb.Start();
         mh.HP = initialHealth;
     }
 }

@@ -18,7 +18,7 @@ public class MeliBanjo : MonoBehaviour
     public AudioClip hurtImpact;
     public AudioClip hurtFlash;
 
-    private void Start()
+    public void Start()
     {
         // Works on a runtime copy so changes to the state never alter the basicDat asset.
         d = Instantiate(basicDat);

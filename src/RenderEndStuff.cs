@@ -15,9 +15,8 @@ public class RenderEndStuff : MonoBehaviour
 
     void Update()
     {
-        // Alpha is 0 to 1 here, so the check against 255 stays true even after the fade, and a new
-        // coroutine starts every frame while end is set.
-        if (GamePrefs.end == true && text.color.a < 255)
+        // Alpha is 0 to 1 here: a fade starts each frame until the text is full, and then it stays.
+        if (GamePrefs.end == true && text.color.a < 1)
         {
             StartCoroutine(FadeTextToFullAlpha(1.6f, text));
         }

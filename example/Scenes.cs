@@ -157,7 +157,7 @@ public static class Scenes
         endText.AddComponent<Reset>();
 
         GameObject ground = Make("Ground", new Vector3(0, -0.5f, 70));
-        ground.transform.localScale = new Vector3(10, 1, 160);
+        ground.transform.localScale = new Vector3(18, 1, 160);
         ground.AddComponent<Collider>();
         Mesh(ground, "Grass");
         Wrappin wrap = ground.AddComponent<Wrappin>();
@@ -260,7 +260,7 @@ public static class Scenes
         glider.glider = wings;
         glider.updraft = -1;
         glider.glideResist = 4;
-        glider.glideMod = 0.5f;
+        glider.glideMod = 0.1f;
 
         BASS_KNUCKLE knuckle = player.AddComponent<BASS_KNUCKLE>();
         knuckle.pSpeed = 40;

@@ -176,7 +176,7 @@ public static class Scenes
         ramp.AddComponent<Collider>();
         Mesh(ramp, "Stone");
 
-        GameObject checkpoint = Make("Checkpoint", new Vector3(0, 1, 5));
+        GameObject checkpoint = Make("Checkpoint", new Vector3(0.5f, 1, 5));
         Box(checkpoint, Vector3.zero, new Vector3(10, 2, 0.5f), true);
         checkpoint.AddComponent<CheckPoint>().respawn = new Vector3(0, 0, 1);
         Make("Lamp Light", new Vector3(0, 2, 0), checkpoint).AddComponent<Light>();
@@ -295,16 +295,18 @@ public static class Scenes
         return dialogue;
     }
 
+    /// <summary>The bubble before the master: on the dialogue's last frame the bubble holds the
+    /// camera's x on its text, then the master lets it go back to the Player.</summary>
     static void Master(GameObject dialogue, TextMeshProUGUI text, GameObject focus, GameObject bubbleTile)
     {
+        SpeechBubbleRenderer bubble = dialogue.AddComponent<SpeechBubbleRenderer>();
+        bubble.DialoguePiece = bubbleTile;
+        bubble.textAnchor = text.gameObject;
         DialogueMaster master = dialogue.AddComponent<DialogueMaster>();
         master.text = text;
         master.cam = focus;
         master.zoom = 3;
         master.TimeBetweenGo = 0.3f;
-        SpeechBubbleRenderer bubble = dialogue.AddComponent<SpeechBubbleRenderer>();
-        bubble.DialoguePiece = bubbleTile;
-        bubble.textAnchor = text.gameObject;
     }
 
     static void Speakers(GameObject dialogue, GameObject rig)

@@ -17,7 +17,7 @@ namespace UnityEngine
             this.name = name;
         }
 
-        public Material(Material source)
+        internal Material(Material source)
         {
             name = source.name;
             color = source.color;
@@ -35,10 +35,6 @@ namespace UnityEngine
 
     public class Font : Object
     {
-        public Font(string name)
-        {
-            this.name = name;
-        }
     }
 
     public class Renderer : Component

@@ -320,7 +320,7 @@ namespace UnityEngine
             Console.WriteLine(message);
         }
 
-        public static void LogWarning(object message)
+        internal static void LogWarning(object message)
         {
             Console.WriteLine("Warning: " + message);
         }

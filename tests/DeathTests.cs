@@ -37,7 +37,7 @@ public class DeathTests
         }
         // 3 s at 60 frames a second, give or take the float sum
         Assert.InRange(frames, 178, 180);
-        Assert.Equal("(0.00, 1.00, 6.00)", Player.transform.position.ToString());
+        Assert.Equal("(0.50, 1.00, 6.00)", Player.transform.position.ToString());
         Assert.Equal(Vector3.zero, Player.GetComponent<Rigidbody>().velocity);
     }
 

@@ -78,6 +78,8 @@ public class DialogueTests
         Assert.True(intro == null);
         Assert.True(meli.activeSelf);
         Assert.True(Game.Find("Player").GetComponent<BASS_KNUCKLE>().has);
+        Game.Run(100);
+        Assert.Equal(Game.Find("Player").transform.position.x, Camera.main.transform.position.x);
     }
 
     [Fact]

@@ -144,6 +144,7 @@ public static class Scenes
         Sprite(overlay, "White");
         Flash flash = camera.AddComponent<Flash>();
         flash.w = overlay;
+        flash.canGo = true;
         flash.flashTime = 0.2f;
         Speedrun speedrun = camera.AddComponent<Speedrun>();
         speedrun.enabled = false;

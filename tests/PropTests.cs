@@ -70,7 +70,7 @@ public class PropTests
         Game.Load(1);
         Flash flash = Game.Find("Main Camera").GetComponent<Flash>();
         Game.Run(1);
-        flash.flash();
+        flash.go = true;
         Game.Run(11);
         Assert.True(flash.w.activeSelf);
         Game.Run(3);

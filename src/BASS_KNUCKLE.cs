@@ -146,6 +146,10 @@ public class BASS_KNUCKLE : MonoBehaviour
             }
 
         }
+        else if (timer > 0)
+        {
+            timer -= Time.deltaTime;
+        }
 
     }
 
@@ -184,6 +188,7 @@ public class BASS_KNUCKLE : MonoBehaviour
     void stop()
     {
         activated = false;
+        timer = coolDown;
         if (pl.state != "diag")
         {
             pl.state = "none";

@@ -189,7 +189,7 @@ public class CameraScript : MonoBehaviour
             {
                 // Moves a 1/speed share of the gap plus distanceMod per call. Example: gap 10,
                 // speed 5, mod 3 gives a move of 5, so it can pass the target.
-                camPos -= (difference / speed) - distanceMod;
+                camPos -= (difference / speed) + distanceMod;
             }
             else if (camPos < pos)
             {

@@ -190,12 +190,12 @@ public class ColorRig : MonoBehaviour
         
         if((aT > 0 && init + dif*percent < final) || (aT < 0 && init + dif * percent > final))
         {
-            percent += Mathf.Abs(aT);
+            percent = Mathf.Min(percent + Mathf.Abs(aT), 1);
         }
         else
         {
-            // Snaps to 1 when the channel reaches or passes its goal, so progress never goes past
-            // 1.
+            // Snaps to 1 when the channel reaches or passes its goal; with the cap above, progress
+            // never goes past 1.
             percent = 1;
         }
         return percent;

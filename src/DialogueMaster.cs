@@ -319,17 +319,16 @@ public class DialogueMaster : MonoBehaviour
     }
 
     /// <summary>
-    /// Each blip adds another AudioSource to this object, and nothing here removes them.
+    /// Each blip plays on the source made in Start, so a blip waits until the last one ends.
     /// </summary>
     void PlayNoise()
     {
-        // Only the source made in Start is checked, so blips on the added sources can overlap.
         if (!speak.isPlaying)
         {
             try
             {
                 AudioClip a = currentTarget.GetComponent<NoiseData>().getNoise().clipNext;
-                AudioSource speaker = gameObject.AddComponent<AudioSource>();
+                AudioSource speaker = speak;
                 speaker.clip = a;
                 speaker.volume = currentTarget.GetComponent<NoiseData>().getNoise().volume;
                 speaker.Play();

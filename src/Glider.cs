@@ -83,7 +83,7 @@ public class Glider : MonoBehaviour
     }
 
     /// <summary>
-    /// Steps current toward next by dist/speed, less distanceMod going down and plus it going up.
+    /// Steps current toward next by dist/speed plus distanceMod, going down or up.
     /// Example: current -5, next -1, speed 4, mod 0.5 gives -5 + 1 + 0.5 = -3.5. With next at zero
     /// nothing changes; the step can pass the target.
     /// </summary>
@@ -95,7 +95,7 @@ public class Glider : MonoBehaviour
 
             if(current > next)
             {
-                current -= ((dist / speed) - distanceMod);
+                current -= ((dist / speed) + distanceMod);
             }
             else if(current < next)
             {

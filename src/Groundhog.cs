@@ -66,11 +66,12 @@ public class Groundhog : MonoBehaviour
     }
 
     /// <summary>
-    /// Starting MeliBanjo again gives it a fresh copy of basicDat, which drops all timers and round
-    /// counters, with its references, platform slots, centre and dash distance set up as at the
-    /// fight's start.
+    /// Starting MeliBanjo again gives it a fresh copy of basicDat in place of the old one, which is
+    /// destroyed; the copy drops all timers and round counters, with its references, platform
+    /// slots, centre and dash distance set up as at the fight's start.
     /// </summary>
     void ResetBanjoVariables() {
+        Destroy(mb.d);
         mb.Start();
         mh.HP = initialHealth;
     }

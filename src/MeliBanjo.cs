@@ -245,9 +245,9 @@ public class MeliBanjo : MonoBehaviour
 
     GameObject Block(Vector3 centerChange, Vector3 size)
     {
-        // CreatePrimitive already puts a cube in the scene and Instantiate copies it, so each call
-        // leaves an extra cube behind.
-        GameObject block = Instantiate(GameObject.CreatePrimitive(PrimitiveType.Cube), d.center + centerChange, Quaternion.identity);
+        // CreatePrimitive already puts the cube in the scene, so it is placed rather than copied.
+        GameObject block = GameObject.CreatePrimitive(PrimitiveType.Cube);
+        block.transform.position = d.center + centerChange;
         block.transform.localScale = size;
         block.GetComponent<MeshRenderer>().material.color = new Color32(0, 0, 0, 255);
 

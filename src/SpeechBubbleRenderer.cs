@@ -191,6 +191,10 @@ public class SpeechBubbleRenderer : MonoBehaviour
                 valueSet = true;
                 textAnchorAnchor = textAnchor.transform.position;
                 startPos = transform.position;
+                // Outside play mode Start has not run, so Update's references are found here.
+                dm = GetComponent<DialogueMaster>();
+                camScr = Camera.main.GetComponent<CameraScript>();
+                cam = dm.cam;
             }
             Update();
         }

@@ -83,13 +83,16 @@ public class DialogueTests
     }
 
     [Fact]
-    public void SetAllQuotesGivesEveryQuoteTheNewOffsetInTheGizmoPass()
+    public void TheGizmoPassGivesEveryQuoteTheNewOffsetAndPreviewsTheBubble()
     {
         Game.Load(1);
         GameObject guide = Game.Find("Guide");
         SetAllQuotes tool = guide.GetComponent<SetAllQuotes>();
         tool.set = true;
+        guide.GetComponent<SpeechBubbleRenderer>().render = true;
         Engine.DrawGizmos();
+        // the bubble's preview runs its Update before any Start
+        Assert.True(Camera.main.GetComponent<CameraScript>().overrideX);
         Assert.Equal(3, tool.Quotes.Length);
         Assert.All(guide.GetComponents<Quote>(), q => Assert.Equal(new Vector3(0, 2, 0), q.shift));
         Assert.False(tool.resetList);

@@ -40,6 +40,7 @@ public class FightTests
         Assert.Equal("(0.00, -1.00, 32.50)", blocks[1].transform.position.ToString());
         Assert.All(blocks, b => Assert.Contains(Mathf.RoundToInt(b.transform.position.y), new[] { -4, -1, 2 }));
         Assert.All(blocks, b => Assert.Equal(new Vector3(8, 2, 13), b.transform.localScale));
+        Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "Cube");
         Assert.All(blocks, b => Assert.Equal(1806, b.transform.childCount));
         Assert.All(blocks, b => Assert.Equal((Color)meli.d.basicColor, b.transform.GetChild(0).GetComponent<SpriteRenderer>().color));
         Game.Run(131);

@@ -81,6 +81,12 @@ public class MovementTests
         Vector3 d = cam.position - player.position;
         Assert.InRange(d.y, 6.94f, 6.97f);
         Assert.InRange(d.z, -7.05f, -6.95f);
+        // with the field defaults the eased height steps from the camera's own toward the Player
+        follow.smoothSpeed = 5;
+        follow.distanceMod = 3;
+        float y = cam.position.y;
+        Game.Run(1);
+        Assert.True(follow.track.y < y);
     }
 
     [Fact]

@@ -45,6 +45,8 @@ public class PowerTests
         Game.Run(120);
         Assert.True(Player.GetComponent<PlayerController>().canJump);
         Assert.False(glider.gliding);
+        glider.glideMod = 0.5f;
+        Assert.True(JumpAndSpaceInTheAir() > 0);
     }
 
     [Fact]
@@ -63,6 +65,8 @@ public class PowerTests
         Assert.Equal(0.5f, Player.transform.position.x);
         Assert.InRange(Player.transform.position.z, 4.5f, 5.5f);
 
+        // the cooldown of a second
+        Game.Run(60);
         Game.Run(1, KeyCode.S);
         Game.Run(10, KeyCode.Space);
         Game.Run(40, KeyCode.LeftShift);

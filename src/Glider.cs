@@ -1,8 +1,5 @@
 using UnityEngine;
 
-[System.Runtime.InteropServices.ComVisible(true)]
-[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-[System.Serializable]
 public class Glider : MonoBehaviour
 {
     public float updraft; // upwards speed of glide
@@ -24,16 +21,13 @@ public class Glider : MonoBehaviour
         anim = GetComponent<Animator>();
         bk = GetComponent<BASS_KNUCKLE>();
 
-        System.Type dr = typeof(AudioSource);
         // Picks the AudioSource whose clip is named "Glider"; a source with no clip would throw
         // here.
-        foreach (var v in GetComponents(dr))
+        foreach (AudioSource source in GetComponents<AudioSource>())
         {
-            AudioSource des = v as AudioSource;
-
-            if(des.clip.name == "Glider")
+            if(source.clip.name == "Glider")
             {
-                sound = des;
+                sound = source;
             }
         }
 
@@ -73,10 +67,9 @@ public class Glider : MonoBehaviour
         {
             // Moves the vertical speed toward updraft a step each frame instead of setting it
             // outright.
-            float thatspeed = smoothTo(pl.rgd.velocity.y, updraft, glideResist, glideMod);
-            Vector3 thisspeed = pl.rgd.velocity;
-            thisspeed.y = thatspeed;
-            pl.rgd.velocity = thisspeed;
+            Vector3 velocity = pl.rgd.velocity;
+            velocity.y = smoothTo(velocity.y, updraft, glideResist, glideMod);
+            pl.rgd.velocity = velocity;
         }
 
         anim.SetBool("gliding", gliding);

@@ -245,11 +245,6 @@ namespace UnityEngine
             return gameObject.GetComponents<T>();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            return Array.FindAll(gameObject.GetComponents<Component>(), type.IsInstanceOfType);
-        }
-
         public bool CompareTag(string tag)
         {
             return gameObject.CompareTag(tag);

@@ -328,10 +328,9 @@ public class DialogueMaster : MonoBehaviour
             try
             {
                 AudioClip a = currentTarget.GetComponent<NoiseData>().getNoise().clipNext;
-                AudioSource speaker = speak;
-                speaker.clip = a;
-                speaker.volume = currentTarget.GetComponent<NoiseData>().getNoise().volume;
-                speaker.Play();
+                speak.clip = a;
+                speak.volume = currentTarget.GetComponent<NoiseData>().getNoise().volume;
+                speak.Play();
             }
             catch
             {

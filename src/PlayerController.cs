@@ -74,8 +74,7 @@ public class PlayerController : MonoBehaviour
         }
         else if(state == "diag")
         {
-            Vector3 con = new Vector3(0, 0, 0);
-            rgd.velocity = con;
+            rgd.velocity = new Vector3(0, 0, 0);
         }
     }
 
@@ -148,7 +147,6 @@ public class PlayerController : MonoBehaviour
         {
             isJumping = false;
             jumpCounter = 0;
-            jumpForce = new Vector3();
             jumpForce = new Vector3();
             addForce.y = glideThing;
             rgd.velocity = new Vector3(rgd.velocity.x, glideThing, rgd.velocity.z);

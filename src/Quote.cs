@@ -143,10 +143,7 @@ public class Quote : MonoBehaviour
     {
         if (target != null)
         {
-            Vector3 killme = new Vector3();
-            killme = target.transform.position + shift;
-
-            sbr.SetForNewPos(killme);
+            sbr.SetForNewPos(target.transform.position + shift);
 
 
 
